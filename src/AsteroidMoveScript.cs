@@ -12,11 +12,11 @@ public class AsteroidMoveScript : MonoBehaviour
         logic = GameObject.FindGameObjectWithTag("Logic").GetComponent<LogicScript>();
 
         // A zero or negative speed would leave the asteroid still or drifting right, so it is
-        // replaced with 7.
+        // replaced with 5.
         if (moveSpeed <= 0)
         {
             Debug.LogWarning("Move speed is not set or is less than or equal to zero. Defaulting to 5.");
-            moveSpeed = 7f;
+            moveSpeed = 5f;
         }
     }
 

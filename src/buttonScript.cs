@@ -1,11 +1,7 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-/// <summary>
-/// This class does not declare the pointer handler interfaces, so these methods run only when
-/// something else calls them.
-/// </summary>
-public class buttonScript : MonoBehaviour
+public class buttonScript : MonoBehaviour, IPointerEnterHandler, IPointerClickHandler
 {
     public AudioClip hoverSound; // Assign in the inspector
     public AudioClip clickSound; // Assign in the inspector
