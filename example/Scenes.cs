@@ -120,8 +120,9 @@ public static class Scenes
     private static void Background()
     {
         GameObject background = Make("Background", 0, 0);
-        Set(background.AddComponent<ScrollScript>(), "bgRenderer", background.AddComponent<Renderer>());
-        background.GetComponent<ScrollScript>().speed = 0.1f;
+        ScrollScript scroll = background.AddComponent<ScrollScript>();
+        scroll.speed = 0.1f;
+        Set(scroll, "bgRenderer", background.AddComponent<Renderer>());
         Make("Stars", 0, 0).AddComponent<SpriteScrollScript>();
     }
 

@@ -197,7 +197,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (int i = 0; i < Mathf.RoundToInt(seconds / Time.deltaTime); i++)
+            for (int i = 0; i < MathF.Round(seconds / Time.deltaTime); i++)
                 Frame();
         }
 

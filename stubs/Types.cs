@@ -45,7 +45,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Sin(float f) => MathF.Sin(f);
-        public static int RoundToInt(float f) => (int)MathF.Round(f);
     }
 
     public static class Random
