@@ -57,7 +57,7 @@ public class MenuLogic : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
         tmpText.outlineWidth = 0.25f;
         tmpText.outlineColor = UnityEngine.Color.white;
         // The font size is not put back on exit, so the text stays at 20 after the first hover.
-        tmpText.fontSize = 20f; ;
+        tmpText.fontSize = 20f;
 
         // Show the background image with grey transparent
         if (hoverBackground != null)
