@@ -3,7 +3,7 @@ using UnityEngine;
 public class PipeSpawnScript : MonoBehaviour
 {
     public float spawnInterval = 5f; // Time in seconds before spawning a new asteroid
-    private float nextSpawnTime;
+    private float spawnTimer;
 
     public float spawnHeight = 3.5f;
 
@@ -20,14 +20,14 @@ public class PipeSpawnScript : MonoBehaviour
     {
         // The timer counts up to spawnInterval, then spawns and resets to zero, giving one
         // asteroid about every 5 seconds.
-        if (nextSpawnTime < spawnInterval)
+        if (spawnTimer < spawnInterval)
         {
-            nextSpawnTime += Time.deltaTime;
+            spawnTimer += Time.deltaTime;
         }
         else
         {
             spawnAsteroid();
-            nextSpawnTime = 0;
+            spawnTimer = 0;
         }
     }
 
