@@ -39,8 +39,8 @@ public class PipeSpawnScript : MonoBehaviour
 
         float highest = transform.position.y + spawnHeight;
 
-        GameObject newAsteroid = Instantiate(asteroid, new Vector3(transform.position.x,
-                                                             Random.Range(lowest, highest),
-                                                             0), transform.rotation);
+        Instantiate(asteroid, new Vector3(transform.position.x,
+                                          Random.Range(lowest, highest),
+                                          0), transform.rotation);
     }
 }
